@@ -22,6 +22,15 @@ namespace SelreVik.ECG.Custom.Demo.Tests
             Assert.Empty(actual.Tables[0].Rows);
         }
 
+        // Both of the helper's lookups give the built-in ones.
+        public static void AssertBuiltInLookups(ECGHelper helper, string tableName)
+        {
+            ECGHelper host = new ECGHelper();
+            AssertBuiltIn(host.GetAllTableAndComment(), helper.GetAllTableAndComment());
+            AssertBuiltIn(host.GetAllColumnAndCommentFromTable("DEMO", tableName),
+                helper.GetAllColumnAndCommentFromTable("DEMO", tableName));
+        }
+
         private static string[] Names(DataSet dataSet)
         {
             return dataSet.Tables[0].Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray();
@@ -47,10 +56,7 @@ namespace SelreVik.ECG.Custom.Demo.Tests
         [Fact]
         public void PlaceholderConnectionFallsBackToTheBuiltInLookup()
         {
-            ECGHelper helper = new EntityOdbcDemo();
-            Lookup.AssertBuiltIn(new ECGHelper().GetAllTableAndComment(), helper.GetAllTableAndComment());
-            Lookup.AssertBuiltIn(new ECGHelper().GetAllColumnAndCommentFromTable("S", "T"),
-                helper.GetAllColumnAndCommentFromTable("S", "T"));
+            Lookup.AssertBuiltInLookups(new EntityOdbcDemo(), "T");
         }
     }
 
@@ -72,10 +78,7 @@ namespace SelreVik.ECG.Custom.Demo.Tests
         public void UnreachableDatabaseFallsBackToTheBuiltInLookup()
         {
             SetDM("Server=localhost;Port=5236;User Id=SYSDBA");
-            ECGHelper helper = new EntityDMHelper();
-            Lookup.AssertBuiltIn(new ECGHelper().GetAllTableAndComment(), helper.GetAllTableAndComment());
-            Lookup.AssertBuiltIn(new ECGHelper().GetAllColumnAndCommentFromTable("S", "T"),
-                helper.GetAllColumnAndCommentFromTable("S", "T"));
+            Lookup.AssertBuiltInLookups(new EntityDMHelper(), "T");
         }
 
         [Fact]
@@ -104,14 +107,13 @@ namespace SelreVik.ECG.Custom.Demo.Tests
         public void UnknownTableOrMissingFilesGiveTheBuiltInLookup()
         {
             ECGHelper helper = new EntityXmlHelper();
-            DataSet builtIn = new ECGHelper().GetAllColumnAndCommentFromTable("DEMO", "T_NONE");
-            Lookup.AssertBuiltIn(builtIn, helper.GetAllColumnAndCommentFromTable("DEMO", "T_NONE"));
+            Lookup.AssertBuiltIn(new ECGHelper().GetAllColumnAndCommentFromTable("DEMO", "T_NONE"),
+                helper.GetAllColumnAndCommentFromTable("DEMO", "T_NONE"));
             string directory = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(Path.GetTempPath());
             try
             {
-                Lookup.AssertBuiltIn(new ECGHelper().GetAllTableAndComment(), helper.GetAllTableAndComment());
-                Lookup.AssertBuiltIn(builtIn, helper.GetAllColumnAndCommentFromTable("DEMO", "T_USER"));
+                Lookup.AssertBuiltInLookups(helper, "T_USER");
             }
             finally
             {
