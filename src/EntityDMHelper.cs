@@ -77,7 +77,7 @@ namespace SelreVik.ECG.Custom.Demo
                                     (SELECT C.COLID,A.TABLEID FROM SYSDBA.SYSCONSTRAINTS A,SYSDBA.SYSINDEXES 
                                     B,SYSDBA.SYSINDEXKEYS C
                                     WHERE A.TYPE='P' AND B.NAME=A.NAME AND C.ID=B.ID) T3
-                                WHERE T1.ID=T2.ID AND T3.TABLEID=T2.ID AND T1.COLID=T3.COLID(+) 
+                                WHERE T1.ID=T2.ID AND T3.TABLEID(+)=T2.ID AND T1.COLID=T3.COLID(+) 
                                 ORDER BY T1.ID,T1.COLID
                             ) 
                             WHERE table_schema=:table_schema AND table_name=:table_name";
